@@ -20,12 +20,12 @@ public class GameCompleteScript : MonoBehaviour {
 
 		currentMode=PlayerPrefs.GetInt("SelectedMode");
 		currentLevel=PlayerPrefs.GetInt("CurrentLevel"+currentMode,1);
-		// The next level is saved before loading, so level 19 becomes 20 and sends the player to
-		// the main menu instead of a scene named "Level20".
+		// The next level is saved before loading; after the last level, 20, the player goes to
+		// the main menu.
 		currentLevel++;
 		PlayerPrefs.SetInt("CurrentLevel"+currentMode,currentLevel);
 
-		if(currentLevel<20)
+		if(currentLevel<=20)
 		{
 			 SceneManager.LoadScene("Level"+currentLevel,LoadSceneMode.Single);
 		}

@@ -89,7 +89,11 @@ public class GameplayScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (isGameStarted && currentTime > 0  && PauseMenuScript.isGamePaused == false) {
+			currentTime -= Time.deltaTime;
+			TimeText.text = ToMinuteSeconds (currentTime);
 		} else if (isGameStarted && !isGameComplete && currentTime <= 0 && PauseMenuScript.isGamePaused == false) {
+			isGameComplete = true;
+			ShowGameOver ();
 		}
 	}
 
@@ -145,7 +149,7 @@ public class GameplayScript : MonoBehaviour {
 		if (currentlevel == totallevels) {
 			totallevels++;
 			PlayerPrefs.SetInt ("totalLevels"+curmode, totallevels);
-			Debug.Log ("Total Level unlocked Inside " + PlayerPrefs.GetInt ("totalLevels") + "selected Mode" + selectedmode);
+			Debug.Log ("Total Level unlocked Inside " + PlayerPrefs.GetInt ("totalLevels"+curmode) + "selected Mode" + selectedmode);
 		}
 
 		if(PlayerPrefs.GetInt("Music") == 0)

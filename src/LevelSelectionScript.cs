@@ -77,7 +77,7 @@ public class LevelSelectionScript : MonoBehaviour {
 		// names.
 		int currentlevel = level + 1;
 		PlayerPrefs.SetInt ("CurrentLevel"+currentmode, currentlevel);
-		Debug.Log(PlayerPrefs.GetInt("CurrentLevel")+currentmode);
+		Debug.Log(PlayerPrefs.GetInt("CurrentLevel"+currentmode));
 		GameObject.Find("Loading").GetComponent<Image>().enabled = true;
 
 

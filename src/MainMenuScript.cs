@@ -99,6 +99,10 @@ public class MainMenuScript : MonoBehaviour {
 
     public void OnSignIn()
 	{
+		if (GameManagerGPGS.Instance.Authenticated)
+			GameManagerGPGS.Instance.SignOut ();
+		else
+			GameManagerGPGS.Instance.Authenticate ();
     }
 
 	public void OnHighScores()
@@ -162,6 +166,7 @@ public class MainMenuScript : MonoBehaviour {
 
 	public void PostLeaderboardScore()
 	{
+		GameManagerGPGS.Instance.PostToLeaderboard ();
 	}
 
 	// Update is called once per frame
