@@ -50,7 +50,6 @@ namespace UnityEngine {
 			SceneManager.objects.Add (this);
 		}
 
-		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
 		public static GameObject Find (string name)
@@ -339,7 +338,7 @@ namespace UnityEngine.SocialPlatforms {
 }
 
 namespace UnityEngine.SceneManagement {
-	public enum LoadSceneMode { Single, Additive }
+	public enum LoadSceneMode { Single }
 
 	public struct Scene {
 		public string name;
