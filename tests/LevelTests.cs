@@ -12,6 +12,15 @@ public class LevelTests : GameTest {
 		Do ("ObjectiveDialogScript.OkButtonClicked", "GameplayScript.ShowGameComplete", "wait 0.5");
 	}
 
+	// The level's end dialog shows half a second later and freezes the game.
+	static void ShowsHalfASecondLater (string dialog)
+	{
+		Assert.False (Shown (dialog));
+		Do ("wait 0.5");
+		Assert.True (Shown (dialog));
+		Assert.Equal (0, Time.timeScale);
+	}
+
 	[Fact]
 	public void LevelSelectionShowsTheModeAndHidesALockPerUnlockedLevelUpTo20 ()
 	{
@@ -130,10 +139,7 @@ public class LevelTests : GameTest {
 		Assert.Equal (3, Pref ("totalLevels1"));
 		Assert.Contains ("Sound: GPSound stops\nSound: LevelCompleteSound plays", done);
 		Assert.Contains ("AdMob: interstitial shown", done);
-		Assert.False (Shown ("GameCompleteDialog"));
-		Do ("wait 0.5");
-		Assert.True (Shown ("GameCompleteDialog"));
-		Assert.Equal (0, Time.timeScale);
+		ShowsHalfASecondLater ("GameCompleteDialog");
 	}
 
 	[Fact]
@@ -156,10 +162,7 @@ public class LevelTests : GameTest {
 		Assert.False (Shown ("GameButtons"));
 		Assert.Contains ("Sound: GPSound stops\nSound: LevelFailsound plays", over);
 		Assert.Contains ("AdMob: interstitial shown", over);
-		Assert.False (Shown ("GameFailDialog"));
-		Do ("wait 0.5");
-		Assert.True (Shown ("GameFailDialog"));
-		Assert.Equal (0, Time.timeScale);
+		ShowsHalfASecondLater ("GameFailDialog");
 	}
 
 	[Fact]
