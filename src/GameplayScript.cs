@@ -139,8 +139,7 @@ public class GameplayScript : MonoBehaviour {
 
 
 		PlayerPrefs.SetInt ("UserCash",val);	
-		long s = PlayerPrefs.GetInt ("UserCash");
-		print (s);
+		print (PlayerPrefs.GetInt ("UserCash"));
 
 			GameManagerGPGS.Instance.PostToLeaderboard ();
 
