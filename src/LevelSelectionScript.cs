@@ -33,14 +33,12 @@ public class LevelSelectionScript : MonoBehaviour {
 		int totallevels = PlayerPrefs.GetInt ("totalLevels"+selectedmode,1);
 		Debug.Log ("Total Levels " + totallevels);
 
-		int currentmode = selectedmode;
-
 
 		// Preselects the highest unlocked level, so "CurrentLevel" for this mode equals
 		// totalLevels, e.g. 5 unlocked gives 5.
 		selectedLevel = totallevels - 1;
-		PlayerPrefs.SetInt ("CurrentLevel"+currentmode, selectedLevel + 1);
-		Debug.Log ("Current Mode " + currentmode);
+		PlayerPrefs.SetInt ("CurrentLevel"+selectedmode, selectedLevel + 1);
+		Debug.Log ("Current Mode " + selectedmode);
 
 
 		GameObject levelSelectedPanel = GameObject.Find ("Locks");
