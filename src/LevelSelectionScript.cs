@@ -43,7 +43,7 @@ public class LevelSelectionScript : MonoBehaviour {
 
 		GameObject levelSelectedPanel = GameObject.Find ("Locks");
 
-		for(int i=0;i<20;i++)
+		for(int i=0;i<locks.Length;i++)
 		{
 			locks[i] = levelSelectedPanel.transform.GetChild(i).gameObject;
 		}
